@@ -24,6 +24,7 @@ namespace Painel_Eletronico
             realTime = new System.Windows.Forms.Label();
             rodape = new System.Windows.Forms.Panel();
             versionApp = new System.Windows.Forms.Label();
+            statusPainel = new System.Windows.Forms.Label();
             label2 = new System.Windows.Forms.Label();
             fullScreen = new System.Windows.Forms.Button();
             label1 = new System.Windows.Forms.Label();
@@ -111,6 +112,7 @@ namespace Painel_Eletronico
             // 
             rodape.BackColor = System.Drawing.Color.DarkGray;
             rodape.Controls.Add(versionApp);
+            rodape.Controls.Add(statusPainel);
             rodape.Controls.Add(label2);
             rodape.Controls.Add(fullScreen);
             rodape.Controls.Add(label1);
@@ -132,6 +134,15 @@ namespace Painel_Eletronico
             versionApp.Size = new System.Drawing.Size(68, 15);
             versionApp.TabIndex = 4;
             versionApp.Text = "Versão 1.0.0";
+            // 
+            // statusPainel
+            // 
+            statusPainel.AutoSize = true;
+            statusPainel.ForeColor = System.Drawing.Color.Transparent;
+            statusPainel.Location = new System.Drawing.Point(35, 32);
+            statusPainel.Name = "statusPainel";
+            statusPainel.Size = new System.Drawing.Size(0, 15);
+            statusPainel.TabIndex = 5;
             // 
             // label2
             // 
@@ -342,6 +353,7 @@ namespace Painel_Eletronico
         private System.Windows.Forms.Button fullScreen;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Label versionApp;
+        private System.Windows.Forms.Label statusPainel;
         private System.Windows.Forms.Panel panel6;
         private System.Windows.Forms.Panel panel4;
         private MaterialSkin.Controls.MaterialListView listViewLastCall;

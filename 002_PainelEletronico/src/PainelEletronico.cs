@@ -1,5 +1,5 @@
 using ApiRest;
-using ApiRest.ClassRest;
+using static ApiRest.ClassRest;
 using MaterialSkin;
 using MaterialSkin.Controls;
 using MySql.Data.MySqlClient;
@@ -181,6 +181,16 @@ namespace Painel_Eletronico
         }
 
         private delegate void AtualizaStatus(String v);
+
+        public void StatusDoPainel(string status)
+        {
+            this.statusPainel.Invoke(
+                 (MethodInvoker)delegate ()
+                 {
+                     this.statusPainel.Text = status;
+                 }
+             );
+        }
 
 
         /// <summary>

@@ -12,10 +12,10 @@ namespace Painel_Eletronico
         private System.Threading.Timer _reconnectTimer;
         private string _url;
         private string _channel;
-        private Home _form;
+        private PainelEletronico _form;
         private readonly int _reconnectInterval = 5000; // Intervalo de reconexão em milissegundos
 
-        public Soketi(Home form)
+        public Soketi(PainelEletronico form)
         {
             _form = form;
         }

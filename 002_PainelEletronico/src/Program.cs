@@ -1,0 +1,11 @@
+namespace Painel_Eletronico
+{
+    static class Program
+    {
+        [STAThread]
+        static void Main()
+        {
+            Application.Run(new PainelEletronico());
+        }
+    }
+}
