@@ -8,6 +8,7 @@ using Painel_Eletronico.Connection;
 using Painel_Eletronico.DataBase;
 using RestSharp;
 using System;
+using System.Configuration;
 using System.Data;
 using System.Data.Common;
 using System.Speech.Synthesis;
@@ -265,7 +266,7 @@ namespace Painel_Eletronico
         public async Task getData()
         {
             Console.WriteLine("Iniciando leitura rest");
-            var client = new RestClient("https://api.servico.example/api/");
+            var client = new RestClient(ConfigurationManager.AppSettings["ApiUrl"] ?? "https://api.servico.example/api/");
             var request = new RestRequest("v2/painel/chamada", Method.Post);
             // Sent as the JSON body {"codigo": n}, where n is the panel number.
             request.AddJsonBody(new
@@ -289,7 +290,7 @@ namespace Painel_Eletronico
                     senha = rest.senha;
                     mensagem = rest.mensagem;
                 }
-                System.Windows.Forms.MessageBox.Show("nome {0} ", nome);
+                System.Windows.Forms.MessageBox.Show(String.Format("nome {0} ", nome));
                 Console.WriteLine("nome {0} {1}", nome, senha);
             }
             else

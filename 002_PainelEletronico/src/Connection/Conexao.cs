@@ -1,4 +1,5 @@
 using MySql.Data.MySqlClient;
+using System.Configuration;
 using System.Data.Common;
 
 
@@ -26,7 +27,9 @@ namespace Painel_Eletronico.Connection
             //UserName  : nome de usuario para conexão mysql 
             //Pwd: senha do banco.
             //Database : nome do banco.
-            var Connection_banco = "Server=db.example;Database=app;Uid=sistema;Pwd=<password>;SslMode=Required; max pool size=200";
+            //A configuração "painel" do App.config, quando existe, substitui a conexão abaixo.
+            var Connection_banco = ConfigurationManager.ConnectionStrings["painel"]?.ConnectionString
+                ?? "Server=db.example;Database=app;Uid=sistema;Pwd=<password>;SslMode=Required; max pool size=200";
 
             //Inicia a conexao
             conexao = new MySqlConnection(Connection_banco);
@@ -56,7 +59,7 @@ namespace Painel_Eletronico.Connection
         public static DbDataReader GetDbDataReader(DbCommand comando)
         {
             // Some callers pass this reader to DataTable.Load, which consumes it. The underlying
-            // connection still stays open after that.
+            // connection stays open until the caller closes it.
             return comando.ExecuteReader();
         }
 
