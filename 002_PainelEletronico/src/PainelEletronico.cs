@@ -29,10 +29,15 @@ namespace Painel_Eletronico
 
         MaterialSkinManager skin;
         Chamada rest;
+        DataBaseManager dataBaseManager;
+        Soketi soketi;
+        ServiceEvent serviceEvent;
         public bool _atividade = true;
         public PainelEletronico()
         {
             InitializeComponent();
+            dataBaseManager = new DataBaseManager();
+            soketi = new Soketi(this);
             skin = MaterialSkinManager.Instance;
             skin.AddFormToManage(this);
             skin.Theme = MaterialSkinManager.Themes.DARK;
@@ -222,8 +227,29 @@ namespace Painel_Eletronico
                        button1.Text = "Processando...";
                    }
                );
+                if (serviceEvent == null)
+                {
+                    serviceEvent = new ServiceEvent(ConfigurationManager.AppSettings["EventosUrl"], NovaChamada);
+                    _ = serviceEvent.StartListening(CancellationToken.None);
+                    soketi.Start(ConfigurationManager.AppSettings["SoketiUrl"], _numeroPainel.ToString());
+                }
             }
             CheckBox();
+        }
+
+        /// <summary>
+        /// Recebe o id (painel.id) de cada evento: guarda a chamada na fila local, se ainda não
+        /// estiver lá, e carrega de novo a lista de últimas chamadas.
+        /// </summary>
+        public void NovaChamada(string id)
+        {
+            int codigoPainel = int.Parse(id);
+            if (dataBaseManager.CheckPainel(codigoPainel) == 0)
+            {
+                getData().Wait();
+                dataBaseManager.SavePainel(codigoPainel, _numeroPainel, 0, rest.senha, rest.nome, rest.sala, dataBaseManager.GetOrdem() + 1, rest.path, rest.path_sala);
+            }
+            this.Invoke((MethodInvoker)delegate () { CarregarRegistros(); });
         }
 
         public void AtualizarPainel()

@@ -37,7 +37,9 @@ namespace Painel_Eletronico
                 _webSocket = new WebSocket(_url);
 
                 _webSocket.Log.Level = LogLevel.Debug;
-                _webSocket.SslConfiguration.ServerCertificateValidationCallback = (sender, certificate, chain, sslPolicyErrors) => { return false; };
+                // SslConfiguration throws for a ws:// address, so it is set for wss:// only.
+                if (_webSocket.IsSecure)
+                    _webSocket.SslConfiguration.ServerCertificateValidationCallback = (sender, certificate, chain, sslPolicyErrors) => { return false; };
 
                 _webSocket.OnMessage += (sender, e) =>
                 {

@@ -14,7 +14,8 @@ namespace Painel_Eletronico.DataBase
         public DataTable GetPainel(int codigoUnidade)
         {
 
-            var cmd = Conexao.GetComando(Conexao.GetConexao());
+            var conexao = Conexao.GetConexao();
+            var cmd = Conexao.GetComando(conexao);
             cmd.CommandType = CommandType.Text;
             // The ticket is built from a priority prefix plus the number padded to three digits.
             // For example, priority 2 with ticket 7 becomes MED-007. Any priority other than 1, 2
@@ -48,13 +49,14 @@ on pessoas.id = atendimento.codigoPessoa
 where (date_format(painel.created_at,'%Y-%m-%d') =  DATE(NOW()) and painel.codigoUnidade = @codigoUnidade and painel.codigoStatus = 2)
 order by painel.id desc limit 6";
             cmd.Parameters.Add(new MySqlParameter("@codigoUnidade", codigoUnidade));
-            // The connection from GetConexao is never closed in this method, so it stays open
-            // after the table is loaded.
             DbDataReader executa = Conexao.GetDbDataReader(cmd);
 
             DataTable dt = new DataTable();
             //Recebe os valores para a tabela
             dt.Load(executa);
+            // The connection is closed once the table is loaded, so every call gives its
+            // connection back to the pool.
+            conexao.Close();
             return dt;
 
         }
