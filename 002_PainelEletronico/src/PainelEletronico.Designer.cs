@@ -137,11 +137,12 @@ namespace Painel_Eletronico
             // 
             // statusPainel
             // 
-            statusPainel.AutoSize = true;
+            statusPainel.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
+            statusPainel.AutoEllipsis = true;
             statusPainel.ForeColor = System.Drawing.Color.Transparent;
             statusPainel.Location = new System.Drawing.Point(35, 32);
             statusPainel.Name = "statusPainel";
-            statusPainel.Size = new System.Drawing.Size(0, 15);
+            statusPainel.Size = new System.Drawing.Size(480, 15);
             statusPainel.TabIndex = 5;
             // 
             // label2

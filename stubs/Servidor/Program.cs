@@ -14,11 +14,12 @@ var json = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxed
 app.UseWebSockets();
 
 // Today's calls with chamando 'true', oldest first; of one unit, or of all when unidade is null.
+// With no sala, the room is the panel's own fallback text (the local queue keeps no NULL sala).
 async Task<List<Chamada>> Ativas(int? unidade, CancellationToken ct = default)
 {
     await using var conexao = new MySqlConnection(banco);
     await conexao.OpenAsync(ct);
-    var comando = new MySqlCommand(@"SELECT a.id, a.codigoAtendimento, a.senha, a.codigoPrioridade, a.mensagem, a.sala, c.nome
+    var comando = new MySqlCommand(@"SELECT a.id, a.codigoAtendimento, a.senha, a.codigoPrioridade, a.mensagem, COALESCE(a.sala, 'Sala de Atendimento'), c.nome
         FROM painel a INNER JOIN atendimento b ON b.id = a.codigoAtendimento INNER JOIN pessoas c ON c.id = b.codigoPessoa
         WHERE a.chamando = 'true' AND DATE(a.created_at) = CURDATE() AND (@unidade IS NULL OR a.codigoUnidade = @unidade)
         ORDER BY a.id", conexao);
@@ -27,7 +28,7 @@ async Task<List<Chamada>> Ativas(int? unidade, CancellationToken ct = default)
     await using var leitor = await comando.ExecuteReaderAsync(ct);
     while (await leitor.ReadAsync(ct))
         chamadas.Add(new Chamada(leitor.GetInt32(0), leitor.GetInt32(1), leitor.GetInt32(2).ToString(), leitor.GetInt32(3),
-            leitor.GetString(4), leitor.IsDBNull(5) ? null : leitor.GetString(5), leitor.GetString(6)));
+            leitor.GetString(4), leitor.GetString(5), leitor.GetString(6)));
     return chamadas;
 }
 
@@ -93,7 +94,7 @@ app.Run();
 
 record Pedido(int Codigo);
 
-record Chamada(int Id, int Atendimento, string Senha, int Prioridade, string Mensagem, string? Sala, string Nome)
+record Chamada(int Id, int Atendimento, string Senha, int Prioridade, string Mensagem, string Sala, string Nome)
 {
-    public string Texto => $"{Nome} {Mensagem} {Sala ?? "Sala de Atendimento"}";
+    public string Texto => $"{Nome} {Mensagem} {Sala}";
 }
