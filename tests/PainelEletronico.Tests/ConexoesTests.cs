@@ -71,7 +71,7 @@ namespace PainelEletronico.Tests
         }
 
         [Fact]
-        public void Evento_guarda_a_chamada_na_fila_local_uma_vez_mesmo_repetido()
+        public async Task Evento_guarda_a_chamada_na_fila_local_uma_vez_mesmo_repetido()
         {
             Tela.PastaLocalNova();
             Banco.Unidade(906);
@@ -87,7 +87,7 @@ namespace PainelEletronico.Tests
             var fila = new DataBaseManager();
             Assert.Equal(1, fila.CheckPainel(id));
             Assert.Equal(1, fila.GetOrdem());
-            var guardada = fila.GetPainel().Result;
+            var guardada = await fila.GetPainel();
             Assert.Equal(("Eva Teste", "8", "Sala 2", 906), (guardada.nome, guardada.senha, guardada.sala, guardada.codigoUnidade));
             var lista = Tela.Controle<ListView>(form, "listViewLastCall");
             Assert.Equal("Eva Teste", (string)form.Invoke((Func<string>)(() => lista.Items[0].SubItems[1].Text)));
