@@ -81,15 +81,16 @@ namespace PainelEletronico.Tests
     /// <summary>Writes the MariaDB rows a test needs, through the program's own connection.</summary>
     static class Banco
     {
-        public static void Executar(string sql, params object[] valores)
+        public static object Executar(string sql, params object[] valores)
         {
             var conexao = Conexao.GetConexao();
             var comando = Conexao.GetComando(conexao);
             comando.CommandText = sql;
             for (int i = 0; i < valores.Length; i++)
                 comando.Parameters.Add(new MySqlParameter("@p" + i, valores[i]));
-            comando.ExecuteNonQuery();
+            var resultado = comando.ExecuteScalar();
             conexao.Close();
+            return resultado;
         }
 
         /// <summary>A unit with no calls: its header row is written again and its calls removed.</summary>
@@ -102,16 +103,10 @@ namespace PainelEletronico.Tests
         /// <summary>A call of today (or of daysAgo days before), of a new person; gives painel.id.</summary>
         public static int Chamada(int unidade, string nome, int prioridade, int senha, bool chamando, string sala = null, int diasAtras = 0)
         {
-            Executar("INSERT INTO pessoas (nome) VALUES (@p0); INSERT INTO atendimento (codigoPessoa) VALUES (LAST_INSERT_ID());" +
+            return Convert.ToInt32(Executar("INSERT INTO pessoas (nome) VALUES (@p0); INSERT INTO atendimento (codigoPessoa) VALUES (LAST_INSERT_ID());" +
                 "INSERT INTO painel (codigoAtendimento, codigoUnidade, codigoPrioridade, senha, mensagem, sala, chamando, created_at)" +
-                " VALUES (LAST_INSERT_ID(), @p1, @p2, @p3, 'compareça à', @p4, @p5, NOW() - INTERVAL @p6 DAY)",
-                nome, unidade, prioridade, senha, sala, chamando ? "true" : "false", diasAtras);
-            var conexao = Conexao.GetConexao();
-            var comando = Conexao.GetComando(conexao);
-            comando.CommandText = "SELECT MAX(id) FROM painel";
-            int id = Convert.ToInt32(comando.ExecuteScalar());
-            conexao.Close();
-            return id;
+                " VALUES (LAST_INSERT_ID(), @p1, @p2, @p3, 'compareça à', @p4, @p5, NOW() - INTERVAL @p6 DAY); SELECT LAST_INSERT_ID()",
+                nome, unidade, prioridade, senha, sala, chamando ? "true" : "false", diasAtras));
         }
     }
 
