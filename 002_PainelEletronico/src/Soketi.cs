@@ -1,4 +1,5 @@
 using System;
+using System.Net.Security;
 using System.Threading;
 using System.Windows.Forms;
 using WebSocketSharp;
@@ -39,7 +40,7 @@ namespace Painel_Eletronico
                 _webSocket.Log.Level = LogLevel.Debug;
                 // SslConfiguration throws for a ws:// address, so it is set for wss:// only.
                 if (_webSocket.IsSecure)
-                    _webSocket.SslConfiguration.ServerCertificateValidationCallback = (sender, certificate, chain, sslPolicyErrors) => { return false; };
+                    _webSocket.SslConfiguration.ServerCertificateValidationCallback = (sender, certificate, chain, sslPolicyErrors) => { return sslPolicyErrors == SslPolicyErrors.None; };
 
                 _webSocket.OnMessage += (sender, e) =>
                 {
@@ -138,8 +139,9 @@ namespace Painel_Eletronico
         {
             if (_webSocket != null && _webSocket.IsAlive)
             {
-                // Closing raises OnClose, which arms the reconnect timer.
+                // Closing raises OnClose, which arms the reconnect timer, so it is disarmed again.
                 _webSocket.Close();
+                StopReconnectTimer();
             }
         }
 

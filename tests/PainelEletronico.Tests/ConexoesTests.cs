@@ -44,6 +44,20 @@ namespace PainelEletronico.Tests
             }
         }
 
+        [Fact]
+        public void Cancelar_com_o_fluxo_aberto_e_parado_encerra_a_escuta()
+        {
+            using (var cancelar = new CancellationTokenSource())
+            using (new Fluxo(5091, Fluxo.Enviar("data: {\"id\": 31}\n\n", false)))
+            {
+                var ids = new ConcurrentQueue<string>();
+                var escuta = new ServiceEvent("http://127.0.0.1:5091/eventos", ids.Enqueue).StartListening(cancelar.Token);
+                Tela.Esperar(() => ids.Count == 1);
+                cancelar.Cancel();
+                Tela.Esperar(() => escuta.IsCompleted);
+            }
+        }
+
         /// <summary>Answers each message with the number of the connection it came on.</summary>
         class Eco : WebSocketBehavior
         {
@@ -53,20 +67,24 @@ namespace PainelEletronico.Tests
         }
 
         [Fact]
-        public void Soketi_mostra_mensagens_no_status_e_reconecta_quando_o_servidor_fecha()
+        public void Soketi_mostra_mensagens_reconecta_quando_o_servidor_fecha_e_para_com_Stop()
         {
             var servidor = new WebSocketServer("ws://127.0.0.1:5092");
             servidor.AddWebSocketService<Eco>("/app/teste");
             servidor.Start();
             var form = Tela.Abrir();
             var status = Tela.Controle<Label>(form, "statusPainel");
-            new Soketi(form).Start("ws://127.0.0.1:5092/app/teste", "1");
+            var soketi = new Soketi(form);
+            soketi.Start("ws://127.0.0.1:5092/app/teste", "1");
             Tela.Esperar(() => Tela.Texto(status) == "Mensagem recebida: conexão 1");
 
             var sessoes = servidor.WebSocketServices["/app/teste"].Sessions;
             sessoes.IDs.ToList().ForEach(sessoes.CloseSession);
             Tela.Esperar(() => Tela.Texto(status) == "Mensagem recebida: conexão 2");
-            // The server stays up: a close now would have Soketi report to the closed form.
+
+            soketi.Stop();
+            Thread.Sleep(6500); // past the reconnect interval
+            Assert.Equal("Conexão WebSocket fechada", Tela.Texto(status));
             Tela.Fechar(form);
         }
 

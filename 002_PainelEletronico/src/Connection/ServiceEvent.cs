@@ -56,6 +56,8 @@ namespace Painel_Eletronico.Connection
 
                         using (var stream = await response.Content.ReadAsStreamAsync())
                         using (var reader = new StreamReader(stream))
+                        // Cancelling closes the stream, so a read that waits on an idle stream ends too.
+                        using (cancellationToken.Register(stream.Dispose))
                         {
                             // When the server closes the stream, the loop ends and the outer loop
                             // reconnects right away with no delay.
