@@ -55,7 +55,7 @@ namespace PainelEletronico.Tests
         }
 
         [Fact]
-        public void Esquema_antigo_de_LoginInfo_ganha_servidor()
+        public void Esquema_antigo_de_LoginInfo_com_registro_ganha_cpf_e_servidor()
         {
             var fila = FilaLocal(arquivo =>
             {
@@ -64,7 +64,8 @@ namespace PainelEletronico.Tests
                     conexao.Open();
                     var comando = conexao.CreateCommand();
                     comando.CommandText = "CREATE TABLE LoginInfo (Id INTEGER PRIMARY KEY AUTOINCREMENT, codigoEmpresa INTEGER NOT NULL, " +
-                        "codigoUnidade INTEGER NOT NULL, nome TEXT NULL, telefone TEXT NULL, cpf TEXT NOT NULL UNIQUE, actived INTEGER NOT NULL default 0)";
+                        "codigoUnidade INTEGER NOT NULL, nome TEXT NULL, telefone TEXT NULL, actived INTEGER NOT NULL default 0);" +
+                        "INSERT INTO LoginInfo (codigoEmpresa, codigoUnidade, nome) VALUES (1, 2, 'Antigo')";
                     comando.ExecuteNonQuery();
                 }
             });

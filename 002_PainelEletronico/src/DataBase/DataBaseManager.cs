@@ -71,7 +71,7 @@ namespace Painel_Eletronico.DataBase
                 // Columns added here are for databases created by an older schema. On a fresh
                 // file, cpf already exists from the CREATE TABLE above, so only servidor gets
                 // added.
-                AddColumnIfNotExists(connection, "LoginInfo", "cpf", "TEXT NOT NULL");
+                AddColumnIfNotExists(connection, "LoginInfo", "cpf", "TEXT NOT NULL default ''");
                 // SaveLoginInfo and GetCodigoServidor read and write servidor, so this step has to
                 // run before either of them.
                 AddColumnIfNotExists(connection, "LoginInfo", "servidor", "INTEGER NOT NULL default 0");
