@@ -27,7 +27,7 @@ CREATE TABLE IF NOT EXISTS painel (
     codigoPrioridade INT NOT NULL DEFAULT 1,
     codigoStatus INT NOT NULL DEFAULT 2,
     senha INT NOT NULL,
-    mensagem VARCHAR(255) NOT NULL,
+    mensagem VARCHAR(255) NULL,
     sala VARCHAR(255) NULL,
     chamando VARCHAR(5) NOT NULL DEFAULT 'false',
     `start` DATETIME NULL,

@@ -165,11 +165,11 @@ namespace Painel_Eletronico
             DbDataReader reader = dbCommand.ExecuteReader();
 
             // If no row matches, Nome and mensagem stay empty, so the label is blanked and an
-            // empty string is passed to the synthesizer.
+            // empty string is passed to the synthesizer. A NULL column is read as empty too.
             if (reader.Read())
             {
-                Nome = (string)reader["nome"];
-                mensagem = (string)reader["mensagem"];
+                Nome = reader["nome"].ToString();
+                mensagem = reader["mensagem"].ToString();
             }
             dbConnection.Close();
             SpeechSynthesizer speechSynthesizer = new SpeechSynthesizer();

@@ -28,7 +28,7 @@ async Task<List<Chamada>> Ativas(int? unidade, CancellationToken ct = default)
     await using var leitor = await comando.ExecuteReaderAsync(ct);
     while (await leitor.ReadAsync(ct))
         chamadas.Add(new Chamada(leitor.GetInt32(0), leitor.GetInt32(1), leitor.GetInt32(2).ToString(), leitor.GetInt32(3),
-            leitor.GetString(4), leitor.GetString(5), leitor.GetString(6)));
+            leitor.GetValue(4) as string, leitor.GetString(5), leitor.GetString(6)));
     return chamadas;
 }
 

@@ -19,6 +19,20 @@ namespace PainelEletronico.Tests
         }
 
         [Fact]
+        public void Chamada_ativa_sem_mensagem_da_texto_vazio()
+        {
+            Banco.Unidade(907);
+            int id = Banco.Chamada(907, "Gil Teste", 1, 3, true);
+            Banco.Executar("UPDATE painel SET mensagem=NULL WHERE id=@p0", id);
+            Assert.Equal("", new DataBases().GetMessage(907));
+            var form = Tela.Abrir();
+            form._numeroPainel = 907;
+            form.Chamar();
+            Assert.Equal("Gil Teste", Tela.Texto(Tela.Controle<Label>(form, "chamador")));
+            Tela.Fechar(form);
+        }
+
+        [Fact]
         public void CheckIn_sem_chamada_ativa_de_hoje_da_zero()
         {
             Banco.Unidade(905);

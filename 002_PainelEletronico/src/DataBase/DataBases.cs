@@ -114,9 +114,8 @@ order by painel.id desc limit 6";
             if (r.Read())
             {
 
-                // This cast throws when CONCAT returned NULL, and in that case the connection is
-                // not closed.
-                string mensagem = (string)r["mensagem"];
+                // CONCAT returns NULL when the name or the message is NULL, read here as "".
+                string mensagem = r["mensagem"].ToString();
                 conexao.Close();
                 return mensagem;
 
@@ -125,7 +124,7 @@ order by painel.id desc limit 6";
             {
                 conexao.Close();
 
-                // An empty string means there is no active call today for the unit.
+                // An empty string also means there is no active call today for the unit.
                 return "";
 
             }
@@ -153,7 +152,7 @@ from painel a
             if (r.Read())
             {
 
-                string nome = (string)r["mensagem"];
+                string nome = r["mensagem"].ToString();
                 conexao.Close();
                 return nome;
 
