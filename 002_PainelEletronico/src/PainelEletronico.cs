@@ -57,18 +57,17 @@ namespace Painel_Eletronico
 
         private void button1_Click(object sender, EventArgs e)
         {
-            if (String.IsNullOrEmpty(numberPainel.Text))
+            if (!int.TryParse(numberPainel.Text, out int numero))
             {
                 System.Windows.Forms.MessageBox.Show("Atenção é necessario preencher com uma numero de painel valido");
                 return;
             }
+            _numeroPainel = numero;
             Thread thread1 = new Thread(AtualizarPainel);
             thread1.Start();
             Thread thread = new Thread(Status);
             thread.Start();
             button1.Text = "Processando";
-            int numero = int.Parse(numberPainel.Text);
-            _numeroPainel = numero;
             CarregarRegistros();
             getData();
 
@@ -283,6 +282,7 @@ namespace Painel_Eletronico
               );
 
             }
+            dbConnection.Close();
         }
 
         /// <summary>

@@ -33,9 +33,13 @@ namespace PainelEletronico.Tests
             var form = Tela.Abrir();
             var botao = Tela.Controle<Button>(form, "button1");
 
-            Tela.Clicar(botao);
-            Tela.Esperar(() => Tela.FecharMensagens() == 1);
-            Assert.Equal("Processar", Tela.Texto(botao));
+            foreach (var texto in new[] { "", "abc" })
+            {
+                form.Invoke((MethodInvoker)(() => Tela.Controle<TextBox>(form, "numberPainel").Text = texto));
+                Tela.Clicar(botao);
+                Tela.Esperar(() => Tela.FecharMensagens() == 1);
+                Assert.Equal("Processar", Tela.Texto(botao));
+            }
 
             form.Invoke((MethodInvoker)(() => Tela.Controle<TextBox>(form, "numberPainel").Text = "901"));
             Tela.Clicar(botao);
