@@ -11,6 +11,11 @@ namespace PainelEletronico.Tests
     /// <summary>Opens the form on its own UI thread, as Program.Main does, and waits on it.</summary>
     static class Tela
     {
+        // MySql.Data opens its connections through the thread pool, and one run holds the blocking
+        // waits of several forms at once (event stream reads, message boxes, getData().Wait()):
+        // with the pool's default minimum (the CPU count), a cold run saw an open stall for ~20 s.
+        static Tela() => ThreadPool.SetMinThreads(32, 32);
+
         public static Painel_Eletronico.PainelEletronico Abrir(Action<Painel_Eletronico.PainelEletronico> antes = null)
         {
             Painel_Eletronico.PainelEletronico form = null;
