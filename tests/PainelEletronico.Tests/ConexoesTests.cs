@@ -10,10 +10,10 @@ namespace PainelEletronico.Tests
     /// <summary>The event stream, the WebSocket client and the event callback, against servers on this machine.</summary>
     public class ConexoesTests
     {
-        static ConcurrentQueue<string> Ouvir(CancellationTokenSource cancelar)
+        static ConcurrentQueue<string> Ouvir(CancellationTokenSource cancelar, out Task escuta)
         {
             var ids = new ConcurrentQueue<string>();
-            _ = new ServiceEvent("http://127.0.0.1:5091/eventos", ids.Enqueue).StartListening(cancelar.Token);
+            escuta = new ServiceEvent("http://127.0.0.1:5091/eventos", ids.Enqueue).StartListening(cancelar.Token);
             return ids;
         }
 
@@ -23,7 +23,7 @@ namespace PainelEletronico.Tests
             using (var cancelar = new CancellationTokenSource())
             using (var fluxo = new Fluxo(5091, Fluxo.Enviar("data: {\"id\": 11}\n\nlixo\n\ndata: {\"id\": 12}\n\n", false)))
             {
-                var ids = Ouvir(cancelar);
+                var ids = Ouvir(cancelar, out _);
                 Tela.Esperar(() => ids.Count == 2);
                 Assert.Equal(new[] { "11", "12" }, ids.OrderBy(i => i));
                 cancelar.Cancel();
@@ -36,7 +36,7 @@ namespace PainelEletronico.Tests
             using (var cancelar = new CancellationTokenSource())
             using (var fluxo = new Fluxo(5091, Fluxo.Erro500, Fluxo.Enviar("data: {\"id\": 21}\n\n", true), Fluxo.Enviar("data: {\"id\": 22}\n\n", false)))
             {
-                var ids = Ouvir(cancelar);
+                var ids = Ouvir(cancelar, out _);
                 Tela.Esperar(() => ids.Count == 2);
                 Assert.Equal(new[] { "21", "22" }, ids.OrderBy(i => i));
                 Assert.Equal(3, fluxo.Pedidos);
@@ -50,8 +50,7 @@ namespace PainelEletronico.Tests
             using (var cancelar = new CancellationTokenSource())
             using (new Fluxo(5091, Fluxo.Enviar("data: {\"id\": 31}\n\n", false)))
             {
-                var ids = new ConcurrentQueue<string>();
-                var escuta = new ServiceEvent("http://127.0.0.1:5091/eventos", ids.Enqueue).StartListening(cancelar.Token);
+                var ids = Ouvir(cancelar, out var escuta);
                 Tela.Esperar(() => ids.Count == 1);
                 cancelar.Cancel();
                 Tela.Esperar(() => escuta.IsCompleted);
