@@ -17,7 +17,7 @@ instalar() {
 # panel's API, event stream and WebSocket server (stubs/Servidor, on 127.0.0.1:5080).
 servicos() {
     mariadb -e "SELECT 1" >/dev/null 2>&1 || service mariadb start || return 1
-    mariadb < 002_PainelEletronico/schema.sql || return 1
+    mariadb < PainelEletronico/schema.sql || return 1
     mariadb -e "CREATE USER IF NOT EXISTS 'sistema'@'localhost' IDENTIFIED BY 'sistema'; GRANT ALL ON app.* TO 'sistema'@'localhost';" || return 1
     if ! (exec 3<>/dev/tcp/127.0.0.1/5080) 2>/dev/null; then
         nohup dotnet stubs/Servidor/bin/Debug/net10.0/Servidor.dll --urls http://127.0.0.1:5080 > stubs/Servidor/servidor.log 2>&1 &
@@ -40,7 +40,7 @@ case "${1:-}" in
         ;;
     start)
         instalar && servicos || exit 1
-        programa=002_PainelEletronico/bin/Debug/net48/PainelEletronico.exe
+        programa=PainelEletronico/bin/Debug/net48/PainelEletronico.exe
         if [ -n "${DISPLAY:-}" ]; then exec mono "$programa"; else exec xvfb-run -a -s "$TELA" mono "$programa"; fi
         ;;
     *)
