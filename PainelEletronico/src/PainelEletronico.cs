@@ -51,7 +51,7 @@ namespace Painel_Eletronico
         private void Form1_Load(object sender, EventArgs e)
         {
             string versao = System.Windows.Forms.Application.ProductVersion;
-            versionApp.Text = String.Format($"Versão {versao}");
+            versionApp.Text = $"Versão {versao}";
         }
 
 

@@ -100,10 +100,9 @@ namespace Painel_Eletronico.Connection
                     var data = JsonConvert.DeserializeObject<EventData>(eventData);
                     if (data != null)
                     {
-                        var id = data.Id;
                         // Only JsonReaderException is caught. Any exception thrown by the callback
                         // is lost inside the unobserved task.
-                        _onIdReceived?.Invoke(id.ToString());
+                        _onIdReceived?.Invoke(data.Id.ToString());
                     }
                 }
                 catch (JsonReaderException) { } // Silently handle invalid JSON

@@ -49,11 +49,11 @@ on pessoas.id = atendimento.codigoPessoa
 where (date_format(painel.created_at,'%Y-%m-%d') =  DATE(NOW()) and painel.codigoUnidade = @codigoUnidade and painel.codigoStatus = 2)
 order by painel.id desc limit 6";
             cmd.Parameters.Add(new MySqlParameter("@codigoUnidade", codigoUnidade));
-            DbDataReader executa = Conexao.GetDbDataReader(cmd);
+            DbDataReader reader = Conexao.GetDbDataReader(cmd);
 
             DataTable dt = new DataTable();
             //Recebe os valores para a tabela
-            dt.Load(executa);
+            dt.Load(reader);
             // The connection is closed once the table is loaded, so every call gives its
             // connection back to the pool.
             conexao.Close();
@@ -140,7 +140,7 @@ order by painel.id desc limit 6";
             DbCommand cmd = Conexao.GetComando(conexao);
             cmd.CommandType = CommandType.Text;
             // Runs the same filter as GetMessage but returns only the name. The column alias is
-            // reused, and line 527 reads it by that alias.
+            // reused, and the read below takes the name by that alias.
             cmd.CommandText = @$"SELECT c.nome as mensagem 
 from painel a 
  INNER JOIN atendimento  b on b.id=a.codigoAtendimento
