@@ -4,7 +4,7 @@ using Painel_Eletronico.DataBase;
 
 namespace PainelEletronico.Tests
 {
-    /// <summary>The panel's jobs, through the form as the program runs it, against MariaDB and the stand-ins.</summary>
+    /// <summary>What the panel does, through the form as the program runs it, against MariaDB and the stand-ins.</summary>
     public class PainelTests
     {
         public PainelTests()

@@ -4,7 +4,7 @@ using Painel_Eletronico.DataBase;
 
 namespace PainelEletronico.Tests
 {
-    /// <summary>The rules the jobs rest on: the central database's queries and the local queue.</summary>
+    /// <summary>The rules the panel rests on: the central database's queries and the local queue.</summary>
     public class RegrasTests
     {
         [Fact]
